@@ -1,0 +1,26 @@
+using System.Windows;
+using System.Windows.Controls;
+using FuzzyDALREBEX.DTO;
+
+namespace FuzzyDALREBEX.View
+{
+    /// <summary>
+    /// Interaction logic for SolutionExplorerControl.xaml
+    /// </summary>
+    public partial class SolutionExplorerControl : UserControl
+    {
+        public SolutionExplorerControl()
+        {
+            InitializeComponent();
+        }
+
+        private void SolutionList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // Items that are not SolutionItemDTO, and a cleared selection, leave the previous
+            // DataContext in place.
+            SolutionItemDTO selectedItem = SolutionList.SelectedItem as SolutionItemDTO;
+            if (selectedItem != null)
+                this.DataContext = selectedItem.Value;
+        }
+    }
+}
