@@ -4,6 +4,7 @@ using System.Windows;
 using System.Data;
 using System.Collections.ObjectModel;
 using FuzzyDALREBEX.Model.Storage;
+using FuzzyDALREBEX.ViewModel;
 using FuzzyDALREBEX.DTO.XML;
 using FuzzyDALREBEX.View;
 using MLApp;

@@ -1,10 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
 using FuzzyDALREBEX.ViewModel;
-using FuzzyDALREBEX.BLL;
 using System.Xml.Serialization;
 using System.Xml.Xsl;
-using System.Xml.Xsl.Runtime;
 using System.Xml.Schema;
 
 namespace FuzzyDALREBEX.View

@@ -1,4 +1,3 @@
-using FuzzyDALREBEX.DB;
 using FuzzyDALREBEX.ViewModel;
 using System;
 using System.Collections.ObjectModel;

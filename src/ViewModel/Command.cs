@@ -7,6 +7,7 @@ using Microsoft.Win32;
 using System.IO;
 using FuzzyDALREBEX.View;
 using FuzzyDALREBEX.Model;
+using FuzzyDALREBEX.Model.Storage;
 using System.Data;
 using System.Collections.ObjectModel;
 using System.Xml.Linq;
@@ -133,7 +134,7 @@ namespace FuzzyDALREBEX.ViewModel
             {
                 return false;
             }
-            if(item.StorageType == StorageType.Local)
+            if(item.StorageType == StorageType.File)
             {
                 SaveFileDialog dlg = new SaveFileDialog();
 
@@ -277,7 +278,7 @@ namespace FuzzyDALREBEX.ViewModel
             try
             {
                 
-                if (st == StorageType.Local)
+                if (st == StorageType.File)
                 {
                     // Create OpenFileDialog 
                     Microsoft.Win32.OpenFileDialog dlg = new Microsoft.Win32.OpenFileDialog();
@@ -388,7 +389,7 @@ namespace FuzzyDALREBEX.ViewModel
             // message and turns into false.
             try
             {
-                if (st == StorageType.Local)
+                if (st == StorageType.File)
                 {
                     // Create OpenFileDialog 
                     Microsoft.Win32.OpenFileDialog dlg = new Microsoft.Win32.OpenFileDialog();
