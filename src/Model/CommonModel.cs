@@ -74,13 +74,13 @@ namespace FuzzyDALREBEX.Model
         /// <summary>ドキュメント独立宣言のEnum</summary>
         public static DeclarationStandalone GetDeclarationStandalone(string value)
         {
-            // No case folding here, so "yes" or "YES" map to Nothing. Null also reaches the
-            // default branch rather than throwing.
+            // No case folding here: XML allows only "yes" and "no", so "Yes" or "YES" map to
+            // Nothing. Null also reaches the default branch rather than throwing.
             switch(value)
             {
-                case "Yes":
+                case "yes":
                     return DeclarationStandalone.Yes;
-                case "No":
+                case "no":
                     return DeclarationStandalone.No;
                 default:
                     return DeclarationStandalone.Nothing;
@@ -120,9 +120,9 @@ namespace FuzzyDALREBEX.Model
         /// <summary>XSD属性タイプのEnum</summary>
         public static XSDValueType GetXSDValueType(string value)
         {
-            // Only these exact lowercase names match. "String", unknown text and null all fall
-            // back to String.
-            switch(value)
+            // The namespace prefix is dropped, so "xs:decimal" and "decimal" both match. Only these
+            // exact lowercase names match; "String", unknown text and null all fall back to String.
+            switch(value?.Substring(value.IndexOf(':') + 1))
             {
                 case "string":
                     return XSDValueType.String;

@@ -177,7 +177,7 @@ namespace FuzzyDALREBEX.Model
                                 }
                                 if (item.Attributes().Where(i => i.Name == "type").FirstOrDefault() != null)
                                 {
-                                    elementXSD.MinOccurs = item.Attributes().Where(i => i.Name == "type").FirstOrDefault().Value;
+                                    elementXSD.Type = CommonModel.GetXSDValueType(item.Attributes().Where(i => i.Name == "type").FirstOrDefault().Value);
                                 }
                                 if (item.Attributes().Where(i => i.Name == "ref").FirstOrDefault() != null)
                                 {
@@ -197,7 +197,7 @@ namespace FuzzyDALREBEX.Model
                                 }
                                 if (item.Attributes().Where(i => i.Name == "fixed").FirstOrDefault() != null)
                                 {
-                                    elementXSD.MaxOccurs = item.Attributes().Where(i => i.Name == "fixed").FirstOrDefault().Value;
+                                    elementXSD.Fixed = item.Attributes().Where(i => i.Name == "fixed").FirstOrDefault().Value;
                                 }
 
                                 if (item.Elements() != null)

@@ -315,7 +315,9 @@ namespace FuzzyDALREBEX.ViewModel
                             dlg.Filter = "Text documents (.xquery)|*.xquery";
                             if ((bool)dlg.ShowDialog())
                             {
-                                
+                                ObservableCollection<Object> oc = new ObservableCollection<Object>();
+                                oc.Add(new DocumentXQ(Path.GetFileName(dlg.FileName)));
+                                item = new SolutionItemDTO(st, Path.GetFileName(dlg.FileName), dlg.FileName, oc);
                             }
                             break;
                         default:
@@ -523,16 +525,21 @@ namespace FuzzyDALREBEX.ViewModel
                 {
                     document = ((DocumentXQ)enDoc).GetText();
                 }
-                // The pages come from an XPS file at item.Path plus ".xps", so "a.xml" is printed
-                // from "a.xml.xps". If that file cannot be opened, the catch below returns false.
+                // The text is written into an XPS file at item.Path plus ".xps", replacing an older
+                // one, so "a.xml" is printed from "a.xml.xps". If that file cannot be written, the
+                // catch below returns false.
                 if ((bool)pd.ShowDialog())
                 {
+                    File.Delete(item.Path + ".xps");
                     // Create XpsDocument with write access
                     XpsDocument xpsd = new XpsDocument(item.Path + ".xps", FileAccess.ReadWrite);
+                    FlowDocument flow = new FlowDocument(new Paragraph(new Run(document)));
+                    XpsDocument.CreateXpsDocumentWriter(xpsd).Write(((IDocumentPaginatorSource)flow).DocumentPaginator);
                     // Get a document paginator for the XpsDocument
                     FixedDocumentSequence fds = xpsd.GetFixedDocumentSequence();
                     // "Test print job" is the job name shown in the print queue.
                     pd.PrintDocument(fds.DocumentPaginator, "Test print job");
+                    xpsd.Close();
                 }
             }
             catch (Exception)

@@ -1,7 +1,10 @@
 using System;
+using System.Linq;
+using System.Xml.Linq;
 using FuzzyDALREBEX.DTO;
 using FuzzyDALREBEX.DTO.DTD;
 using FuzzyDALREBEX.DTO.XML;
+using FuzzyDALREBEX.DTO.XSD;
 using FuzzyDALREBEX.Model;
 using Xunit;
 
@@ -49,25 +52,61 @@ namespace FuzzyDALREBEX.Tests
         }
 
         [Fact]
-        public void DtdReadWithTagConstructorsIsWrittenBack()
+        public void DtdReadWithTagConstructorsIsWrittenBackUnchanged()
         {
-            DocumentDTD document = new DocumentDTD("note.dtd");
-            document.Children.Add(new DeclarationDTO(document));
-            document.Children.Add(new ElementDTD(document, "<!ELEMENT note (to,from)>"));
-            document.Children.Add(new AttlistDTD(document, "<!ATTLIST note id ID #REQUIRED>"));
-            document.Children.Add(new EntityDTD(document, "<!ENTITY writer \"Donald Duck.\">"));
-
-            AttributeDTD id = ((AttlistDTD)document.Children[2]).Attributes[0];
-            Assert.Equal(DTDAttributeType.ID, id.Type);
-            string expected = string.Join(Environment.NewLine,
+            string text = string.Join(Environment.NewLine,
                 "<?xml version=\"1.0\" ?>",
-                "<!ELEMENT note (to,from)>",
-                "<!ATTLIST note",
+                "<!ELEMENT book (title, (author | editor)+)>",
+                "<!ELEMENT title (#PCDATA)>",
+                "<!ELEMENT cover EMPTY>",
+                "<!ATTLIST book",
                 "\tid ID #REQUIRED",
+                "\tlang CDATA #IMPLIED",
                 ">",
                 "<!ENTITY writer \"Donald Duck.\">",
                 "");
-            Assert.Equal(expected, document.GetText());
+            DocumentDTD document = new DocumentDTD("book.dtd");
+            document.Children.Add(new DeclarationDTO(document));
+            document.Children.Add(new ElementDTD(document, "<!ELEMENT book (title, (author | editor)+)>"));
+            document.Children.Add(new ElementDTD(document, "<!ELEMENT title (#PCDATA)>"));
+            document.Children.Add(new ElementDTD(document, "<!ELEMENT cover EMPTY>"));
+            // DTDModel joins the lines of a declaration with a line break, each line trimmed.
+            document.Children.Add(new AttlistDTD(document, "<!ATTLIST book\nid ID #REQUIRED\nlang CDATA #IMPLIED\n>"));
+            document.Children.Add(new EntityDTD(document, "<!ENTITY writer \"Donald Duck.\">"));
+
+            AttlistDTD attlist = (AttlistDTD)document.Children[4];
+            Assert.Equal("book", attlist.Name);
+            Assert.Equal(DTDAttributeType.ID, attlist.Attributes[0].Type);
+            Assert.Equal(text, document.GetText());
+        }
+
+        [Fact]
+        public void XsdTreeWithPatternIncludeAndAttributeDefaultIsWrittenAsXml()
+        {
+            DocumentXSD document = new DocumentXSD("shop.xsd");
+            SchemaXSD schema = new SchemaXSD("schema", document);
+            schema.Attributes.Add(new AttributeXSD("xmlns:xs", "http://www.w3.org/2001/XMLSchema", schema));
+            document.Children.Add(schema);
+            schema.Children.Add(new IncludeXSD("common.xsd", schema));
+            ElementXSD price = new ElementXSD(schema);
+            price.ElementName = "price";
+            schema.Children.Add(price);
+            ComplexTypeXSD complexType = new ComplexTypeXSD(price);
+            price.Children.Add(complexType);
+            SimpleContentXSD simpleContent = new SimpleContentXSD(complexType);
+            complexType.Children.Add(simpleContent);
+            RestrictionXSD restriction = new RestrictionXSD(XSDValueType.Decimal, simpleContent);
+            restriction.Children.Add(new PatternXSD("[0-9]+", restriction));
+            simpleContent.Children.Add(restriction);
+            AttributeElementXSD currency = new AttributeElementXSD("currency", XSDValueType.String, complexType);
+            currency.Default = "EUR";
+            complexType.Children.Add(currency);
+
+            XNamespace xs = "http://www.w3.org/2001/XMLSchema";
+            XDocument written = XDocument.Parse(document.GetText());
+            Assert.Equal("common.xsd", written.Root.Element(xs + "include").Attribute("schemaLocation").Value);
+            Assert.Equal("[0-9]+", written.Descendants(xs + "pattern").Single().Attribute("value").Value);
+            Assert.Equal("EUR", written.Descendants(xs + "attribute").Single().Attribute("default").Value);
         }
     }
 }

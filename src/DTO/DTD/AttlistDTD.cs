@@ -36,9 +36,10 @@ namespace FuzzyDALREBEX.DTO.DTD
             tag = tag.Substring(f, tag.Length - f - 1).Trim();
             
 
-            f = tag.IndexOf(" ") + 1;
-            // With no space after the name, f is 0, so Name becomes empty and the whole remainder
-            // is parsed as attributes.
+            // The name ends at the first white space: a space, or the line break that GetText
+            // writes after it. With none after the name, f is 0, so Name becomes empty and the
+            // whole remainder is parsed as attributes.
+            f = tag.IndexOfAny(" \t\n".ToCharArray()) + 1;
             Name = tag.Substring(0, f).Trim();
 
             tag = tag.Substring(f, tag.Length - f).Trim();

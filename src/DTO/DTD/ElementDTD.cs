@@ -19,8 +19,8 @@ namespace FuzzyDALREBEX.DTO.DTD
 
         /// <summary>
         /// Parses a declaration such as &lt;!ELEMENT note (to,from)&gt;. Name is the text up to the
-        /// first space ("note") and Value is the text between the first "(" and the first ")"
-        /// ("to,from"). The tag needs a space after the name and a parenthesised model, or
+        /// first space ("note") and Value is the whole content model as written, up to the final
+        /// "&gt;" ("(to,from)", "EMPTY", "(a, (b | c)*)"). The tag needs a space after the name, or
         /// Substring throws.
         /// </summary>
         public ElementDTD(Object pParent, string pTag)
@@ -28,7 +28,7 @@ namespace FuzzyDALREBEX.DTO.DTD
             pTag = pTag.Substring("<!ELEMENT".Length).Trim();
             int o = pTag.IndexOf(" ");
             Name = pTag.Substring(0, o);
-            Value = pTag.Substring(pTag.IndexOf("(") + 1, pTag.IndexOf(")") - pTag.IndexOf("(") - 1).Trim();
+            Value = pTag.Substring(o, pTag.Length - o - 1).Trim();
             Parent = pParent;
         }
 
@@ -78,10 +78,10 @@ namespace FuzzyDALREBEX.DTO.DTD
         {
             string otp = "";
             // A blank name gives an empty string, so an unnamed element adds no declaration. Name
-            // must not be null.
+            // must not be null. Value holds its parentheses, if any, and is written as it is.
             if (this.Name.Trim() != "")
             {
-                otp = "<!ELEMENT " + this.Name + " (" + this.Value + ")>";
+                otp = "<!ELEMENT " + this.Name + " " + this.Value + ">";
             }
             return otp;
         }

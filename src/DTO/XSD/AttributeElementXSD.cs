@@ -117,7 +117,7 @@ namespace FuzzyDALREBEX.DTO.XSD
             // order. The type is the enum member's name, lowercased and prefixed with "xs:". For
             // example, Name "id" with a Type named String and nothing else set gives <xs:attribute
             // name="id" type="xs:string"/>.
-            Text = "<xs:attribute name=\"" + this.Name + "\" type=\"xs:" + this.Type.ToString().ToLower() + "\"" + (((this.Default ?? "") != "") ? " default=\"" + this.Default + "\"" : ((this.Fixed ?? "") != "" ? " fixed=\"" + this.Fixed + "\"" : ((this.Use ?? "") != "" ? " use=\"" + this.Use + "\"" : "/>")));
+            Text = "<xs:attribute name=\"" + this.Name + "\" type=\"xs:" + this.Type.ToString().ToLower() + "\"" + (((this.Default ?? "") != "") ? " default=\"" + this.Default + "\"" : ((this.Fixed ?? "") != "" ? " fixed=\"" + this.Fixed + "\"" : ((this.Use ?? "") != "" ? " use=\"" + this.Use + "\"" : ""))) + "/>";
 
             return Text;
         }

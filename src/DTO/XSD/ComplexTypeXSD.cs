@@ -82,8 +82,8 @@ namespace FuzzyDALREBEX.DTO.XSD
                 foreach (object obj in Children)
                     if (obj is OrderIndicatorsXSD)
                         sb.AppendLine((obj as OrderIndicatorsXSD).GetText());
-                    else if (obj is AttributeXSD)
-                        sb.AppendLine((obj as AttributeXSD).GetText());
+                    else if (obj is AttributeElementXSD)
+                        sb.AppendLine((obj as AttributeElementXSD).GetText());
                     else if (obj is ElementXSD)
                         sb.AppendLine((obj as ElementXSD).GetText());
                     else if (obj is SimpleContentXSD)

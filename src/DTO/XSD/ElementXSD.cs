@@ -183,12 +183,14 @@ namespace FuzzyDALREBEX.DTO.XSD
             if (MaxOccurs != null || MaxOccurs == "")
                 sb.Append(" maxOccurs=\"" + MaxOccurs + "\"");
             sb.AppendLine(">");
-            // Only ComplexTypeXSD children are written. Any other object in Children is skipped
-            // without notice.
+            // Only ComplexTypeXSD and SimpleTypeXSD children are written. Any other object in
+            // Children is skipped without notice.
             if (Children.Count > 0)
                 foreach (object obj in Children)
                     if (obj is ComplexTypeXSD)
                         sb.AppendLine((obj as ComplexTypeXSD).GetText());
+                    else if (obj is SimpleTypeXSD)
+                        sb.AppendLine((obj as SimpleTypeXSD).GetText());
             sb.Append("</xs:element>");
             return sb.ToString();
         }

@@ -98,7 +98,7 @@ namespace FuzzyDALREBEX.DTO.XSD
                     // Only these three types are written. Any other object in Children is skipped
                     // without an error, so it leaves no trace in the output.
                     if (co is PatternXSD) { otp.AppendLine((co as PatternXSD).GetText()); }
-                    else if (co is AttributeXSD) { otp.AppendLine((co as AttributeXSD).GetText()); }
+                    else if (co is AttributeElementXSD) { otp.AppendLine((co as AttributeElementXSD).GetText()); }
                     else if (co is ElementXSD) { otp.AppendLine((co as ElementXSD).GetText()); }
                 }
             }

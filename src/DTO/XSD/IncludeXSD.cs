@@ -75,8 +75,8 @@ namespace FuzzyDALREBEX.DTO.XSD
             string Text = "";
 
             // A null SchemaLocation is concatenated as empty. For example, "a.xsd" gives
-            // <xs:include schemaLocation ="a.xsd">.
-            Text = "<xs:include schemaLocation =\"" + this.SchemaLocation + "\">";
+            // <xs:include schemaLocation ="a.xsd"/>.
+            Text = "<xs:include schemaLocation =\"" + this.SchemaLocation + "\"/>";
             return Text;
         }
 

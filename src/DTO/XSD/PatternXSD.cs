@@ -50,7 +50,7 @@ namespace FuzzyDALREBEX.DTO.XSD
         {
             // Value is inserted as-is without escaping, so a double quote inside it ends the
             // attribute early.
-            return "<xs:pattern value=\"" + Value + "\">";
+            return "<xs:pattern value=\"" + Value + "\"/>";
         }
         #region INotifyPropertyChanged Members
         public event PropertyChangedEventHandler PropertyChanged;
