@@ -486,6 +486,9 @@ namespace FuzzyDALREBEX {
         private void AddXSDRestriction_Click(object sender, RoutedEventArgs e) {
             Command.Instance.CreateXSDItem(XSDItemType.Restriction, ActivObject);
         }
+        private void AddXSDSchemaItem_Click(object sender, RoutedEventArgs e) {
+            Command.Instance.CreateXSDItem(XSDItemType.Schema, ActivObject);
+        }
         private void AddXSDSimpleContent_Click(object sender, RoutedEventArgs e) {
             Command.Instance.CreateXSDItem(XSDItemType.SimpleContent, ActivObject);
         }

@@ -26,6 +26,7 @@ namespace FuzzyDALREBEX.View
             // Child bindings inherit this DataContext and so follow the selected node; when the
             // selection is cleared NewValue is null, and so is the DataContext.
             DataContext = e.NewValue;
+            ((MainWindow)Window.GetWindow(this)).ActivObject = e.NewValue;
         }
 
         private void Button_Click(object sender, RoutedEventArgs e)

@@ -1,3 +1,4 @@
+using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
 using FuzzyDALREBEX.DTO;
@@ -17,10 +18,13 @@ namespace FuzzyDALREBEX.View
         private void SolutionList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // Items that are not SolutionItemDTO, and a cleared selection, leave the previous
-            // DataContext in place.
+            // DataContext and active document in place.
             SolutionItemDTO selectedItem = SolutionList.SelectedItem as SolutionItemDTO;
             if (selectedItem != null)
+            {
                 this.DataContext = selectedItem.Value;
+                ((MainWindow)Window.GetWindow(this)).ActivDocument = selectedItem.Value as ObservableCollection<object>;
+            }
         }
     }
 }
