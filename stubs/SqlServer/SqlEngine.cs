@@ -3,7 +3,7 @@
 //   CREATE TABLE t (column type, ...)
 //   SELECT [TOP n] column | column.query('xquery'), ... FROM t [WHERE c = 'x' [OR c = 'y' ...]]
 //   INSERT INTO t [(column, ...)] VALUES ('...', ...)
-//   UPDATE t SET c = '...' [, ...] WHERE c = '...' [OR ...]
+//   UPDATE t SET c = '...' WHERE c = '...' [OR ...]
 //   DELETE FROM t WHERE c = '...' [OR ...]
 // Names may stand in [brackets] and match without regard to case, as string comparisons do under
 // SQL Server's default collation. Anything else is answered with a SQL error.
@@ -132,8 +132,6 @@ namespace SqlServer
         string Literal()
         {
             string token = Next();
-            if (token.Equals("NULL", StringComparison.OrdinalIgnoreCase))
-                return null;
             if (!token.StartsWith("'"))
                 throw Syntax(token);
             return token.Substring(1, token.Length - 2).Replace("''", "'");
@@ -276,18 +274,12 @@ namespace SqlServer
         {
             Table table = GetTable(Name());
             Expect("SET");
-            List<KeyValuePair<int, string>> sets = new List<KeyValuePair<int, string>>();
-            do
-            {
-                int column = Column(table, Name());
-                Expect("=");
-                sets.Add(new KeyValuePair<int, string>(column, Literal()));
-            }
-            while (Accept(","));
+            int column = Column(table, Name());
+            Expect("=");
+            string value = Literal();
             List<string[]> rows = table.Rows.Where(Where(table)).ToList();
             foreach (string[] row in rows)
-                foreach (KeyValuePair<int, string> set in sets)
-                    row[set.Key] = set.Value;
+                row[column] = value;
             return new SqlResult { Count = rows.Count };
         }
 
