@@ -76,6 +76,10 @@ namespace FuzzyDALREBEX.Model
                 if (xdoc.Root != null && xdoc.Root.Name.LocalName == "schema" && xdoc.Root.Name.NamespaceName == "http://www.w3.org/2001/XMLSchema")
                 {
                     schema = new SchemaXSD(xdoc.Root.Name.LocalName, doc);
+                    foreach (var attr in LoadAttributes(xdoc.Root.Attributes(), schema))
+                    {
+                        schema.Attributes.Add(attr);
+                    }
                     doc.Children.Add(schema);
                 }
                 else
@@ -335,7 +339,8 @@ namespace FuzzyDALREBEX.Model
 
         /// <summary>
         /// Copies every attribute in document order, including namespace declarations, and gives
-        /// each copy the given parent.
+        /// each copy the given parent. A namespace declaration keeps its written name (xmlns:xs,
+        /// or xmlns for a default namespace).
         /// </summary>
         private static ObservableCollection<AttributeXSD> LoadAttributes(IEnumerable<XAttribute> list, object parent)
         {
@@ -344,7 +349,8 @@ namespace FuzzyDALREBEX.Model
 
             foreach (var item in list)
             {
-                AttributeXSD attribute = new AttributeXSD(item.Name.ToString(), item.Value, parent);
+                string attrName = item.IsNamespaceDeclaration && item.Name.Namespace != XNamespace.None ? "xmlns:" + item.Name.LocalName : item.Name.ToString();
+                AttributeXSD attribute = new AttributeXSD(attrName, item.Value, parent);
                 attributes.Add(attribute);
             }
 
