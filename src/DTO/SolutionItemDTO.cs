@@ -6,7 +6,7 @@ namespace FuzzyDALREBEX.DTO
     /// An entry in the solution explorer. Value holds the XSD, XML or query object that becomes the
     /// panel's DataContext when the entry is selected.
     /// </summary>
-    public class SolutionItemDTO
+    public class SolutionItemDTO : INotifyPropertyChanged
     {
         private StorageType _StorageType;
         private string _Name;

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using FuzzyDALREBEX.DTO;
@@ -25,7 +26,7 @@ namespace FuzzyDALREBEX.Tests
             root.Children.Add(book);
             FGroupXML group = new FGroupXML(CommonModel.GetDependenceType("and"), root);
             FElementXML cheap = new FElementXML("cheap", group);
-            cheap.FFunctions.Add(new FFunctionXML("1", cheap, 0, 10));
+            cheap.FFunctions.Add(new FFunctionXML("1", cheap, 0, 10.5));
             group.FElements.Add(cheap);
             root.Children.Add(group);
             FElementXML fast = new FElementXML("fast", root, 1);
@@ -40,7 +41,7 @@ namespace FuzzyDALREBEX.Tests
                 "<book id=\"7\">Dune</book>",
                 "<group dependence=\"AND\">",
                 "<fuzzy name=\"cheap\">",
-                "<function minValue=\"0\" maxValue=\"10\">1</function>",
+                "<function minValue=\"0\" maxValue=\"10.5\">1</function>",
                 "</fuzzy>",
                 "</group>",
                 "<fuzzy name=\"fast\" possibility=\"1\">",
@@ -48,7 +49,18 @@ namespace FuzzyDALREBEX.Tests
                 "</fuzzy>",
                 "</shop>",
                 "");
-            Assert.Equal(expected, document.GetText());
+            // Numbers are written the same on a machine whose decimal separator is a comma.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(expected, document.GetText());
+                Assert.Equal("trap(0,10.5)", new FFunctionXML("trap(Min,Max)", cheap, 0, 10.5).MatxValue);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
@@ -90,6 +102,7 @@ namespace FuzzyDALREBEX.Tests
             schema.Children.Add(new IncludeXSD("common.xsd", schema));
             ElementXSD price = new ElementXSD(schema);
             price.ElementName = "price";
+            price.Ref = "";
             schema.Children.Add(price);
             ComplexTypeXSD complexType = new ComplexTypeXSD(price);
             price.Children.Add(complexType);
@@ -105,6 +118,7 @@ namespace FuzzyDALREBEX.Tests
             XNamespace xs = "http://www.w3.org/2001/XMLSchema";
             XDocument written = XDocument.Parse(document.GetText());
             Assert.Equal("common.xsd", written.Root.Element(xs + "include").Attribute("schemaLocation").Value);
+            Assert.Null(written.Root.Element(xs + "element").Attribute("ref"));
             Assert.Equal("[0-9]+", written.Descendants(xs + "pattern").Single().Attribute("value").Value);
             Assert.Equal("EUR", written.Descendants(xs + "attribute").Single().Attribute("default").Value);
         }

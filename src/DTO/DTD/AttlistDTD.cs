@@ -4,7 +4,7 @@ using System.Text;
 
 namespace FuzzyDALREBEX.DTO.DTD
 {
-    public class AttlistDTD
+    public class AttlistDTD : System.ComponentModel.INotifyPropertyChanged
     {
 
         private string _Name;

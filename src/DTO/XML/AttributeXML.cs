@@ -5,7 +5,7 @@ namespace FuzzyDALREBEX.DTO.XML
 	/// <summary>
 	/// One name/value pair, tied to the ElementXML it belongs to.
 	/// </summary>
-	public class AttributeXML
+	public class AttributeXML : INotifyPropertyChanged
 	{
 		private string _Name;
 		public string Name

@@ -4,7 +4,7 @@ namespace FuzzyDALREBEX.DTO.XML
     /// Holds one character-data value. Every assignment to Value raises PropertyChanged, even when
     /// the value is unchanged.
     /// </summary>
-    public class CDataXML
+    public class CDataXML : System.ComponentModel.INotifyPropertyChanged
     {
 
 

@@ -4,7 +4,7 @@ using System.Windows;
 
 namespace FuzzyDALREBEX.DTO.XML
 {
-    public class CommentXML
+    public class CommentXML : INotifyPropertyChanged
     {
         public CommentXML(string pValue, object pParent)
           {

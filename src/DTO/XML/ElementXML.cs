@@ -7,7 +7,7 @@ namespace FuzzyDALREBEX.DTO.XML
 	/// <summary>
 	/// In-memory XML element. Parent is typed as object, so any kind of node can be stored there.
 	/// </summary>
-	public class ElementXML
+	public class ElementXML : INotifyPropertyChanged
 	{
 		private string _Name;
 		public string Name

@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Globalization;
 using System.Text;
 
 namespace FuzzyDALREBEX.DTO.XML
@@ -7,7 +8,7 @@ namespace FuzzyDALREBEX.DTO.XML
 	/// <summary>
 	/// One fuzzy alternative, with an optional possibility degree and its fuzzy functions.
 	/// </summary>
-	public class FElementXML
+	public class FElementXML : INotifyPropertyChanged
 	{
 		private string _Name;
 		public string Name
@@ -98,8 +99,8 @@ namespace FuzzyDALREBEX.DTO.XML
 			}
 			if (Possibility != null)
 			{
-				// The nullable double is converted with the current culture's number format.
-				tStr.Append(" possibility=\"" + Possibility + "\"");
+				// The nullable double is converted with the invariant culture's number format.
+				tStr.Append(" possibility=\"" + Possibility.Value.ToString(CultureInfo.InvariantCulture) + "\"");
 			}
 			// Opening and closing tags are always written, so an alternative with no functions
 			// still spans two lines.

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace FuzzyDALREBEX.DTO.XML
 {
@@ -7,7 +8,7 @@ namespace FuzzyDALREBEX.DTO.XML
     /// A membership function of a fuzzy element. Value is the function text, and it may contain Min
     /// and Max tokens for the bounds.
     /// </summary>
-    public class FFunctionXML
+    public class FFunctionXML : INotifyPropertyChanged
     {
         private string _Value;
         private string _MatxValue;
@@ -44,8 +45,8 @@ namespace FuzzyDALREBEX.DTO.XML
                 // This is rebuilt on every read and raises no change notification when the bounds
                 // change. For example, Value "trap(Min,Max)" with bounds 1 and 5 gives
                 // "trap(1,5)". The replacement is case-sensitive, so Value must not be null. The
-                // doubles are formatted with the current culture, so 0.5 may appear as "0,5".
-                _MatxValue = Value.Replace("Min",MinValue.ToString()).Replace("Max",MaxValue.ToString());
+                // doubles are formatted with the invariant culture, so 0.5 stays "0.5".
+                _MatxValue = Value.Replace("Min",MinValue?.ToString(CultureInfo.InvariantCulture)).Replace("Max",MaxValue?.ToString(CultureInfo.InvariantCulture));
                 return _MatxValue;
             }
         }
@@ -83,11 +84,11 @@ namespace FuzzyDALREBEX.DTO.XML
         public string GetText()
         {
             string txt = "<function";
-                // A bound is written only when it has a value, again in current-culture format.
+                // A bound is written only when it has a value, again in invariant-culture format.
                 if (MinValue != null)
-                    txt = txt + " minValue=\"" + MinValue + "\"";
+                    txt = txt + " minValue=\"" + MinValue.Value.ToString(CultureInfo.InvariantCulture) + "\"";
                 if (MaxValue != null)
-                    txt = txt + " maxValue=\"" + MaxValue + "\"";
+                    txt = txt + " maxValue=\"" + MaxValue.Value.ToString(CultureInfo.InvariantCulture) + "\"";
             txt = txt + ">";
             txt = txt + Value + "</function>";
             return txt;

@@ -10,7 +10,7 @@ namespace FuzzyDALREBEX.DTO.XML
     /// One dependence group of fuzzy elements under an XML element. It serialises as a group tag,
     /// and the constant Name matches that tag.
     /// </summary>
-    public class FGroupXML
+    public class FGroupXML : INotifyPropertyChanged
     {
         private DependenceType _Dependence;
         private ObservableCollection<FElementXML> _FElements;

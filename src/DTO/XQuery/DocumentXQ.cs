@@ -5,7 +5,7 @@ namespace FuzzyDALREBEX.DTO.XQuery
     /// <summary>
     /// A query's document entry; it holds only a Name.
     /// </summary>
-    public class DocumentXQ
+    public class DocumentXQ : INotifyPropertyChanged
     {
         private string _Name;
 

@@ -7,7 +7,7 @@ namespace FuzzyDALREBEX.DTO.XQuery
     /// One weighted query condition. The constructor sets nothing, so Name and Value stay null and
     /// Priority and Threshold stay 0 until assigned.
     /// </summary>
-    public class WhereItemXQ
+    public class WhereItemXQ : INotifyPropertyChanged
     {
         private string _Name;
         private string _Value;

@@ -9,7 +9,7 @@ namespace FuzzyDALREBEX.DTO.XSD
     /// <summary>
     /// A complexType node. Attributes go into the start tag, and Children form the body.
     /// </summary>
-    public class ComplexTypeXSD
+    public class ComplexTypeXSD : INotifyPropertyChanged
     {
         private string _Name;
         private ObservableCollection<AttributeXSD> _Attributes;

@@ -28,7 +28,7 @@ namespace FuzzyDALREBEX.DTO.XSD
     ///   <complexType/>
     /// </element>
     /// </summary>
-    public class ElementXSD
+    public class ElementXSD : INotifyPropertyChanged
     {
         /// <summary>
         /// Name is the fixed display label, while ElementName is what GetText writes as the name
@@ -160,27 +160,27 @@ namespace FuzzyDALREBEX.DTO.XSD
 
         /// <summary>
         /// The attributes are written in a fixed order: name, ref, type, default, fixed, minOccurs,
-        /// maxOccurs. Every value is inserted without escaping.
+        /// maxOccurs; a null or empty one is left out. Every value is inserted without escaping.
         /// </summary>
         public string GetText()
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("<xs:element");
-            if (ElementName != null || ElementName == "")
+            if (ElementName != null && ElementName != "")
                 sb.Append(" name=\"" + ElementName.ToString() + "\"");
-            if (Ref != null || Ref == "")
+            if (Ref != null && Ref != "")
                 sb.Append(" ref=\"" + Ref + "\"");
             // The type is the enum member name, lowercased and prefixed with "xs:". For example, a
             // member named String is written as type="xs:string".
             if (Type != null)
                 sb.Append(" type=\"xs:" + Type.ToString().ToLower() + "\"");
-            if (Default != null || Default == "")
+            if (Default != null && Default != "")
                 sb.Append(" default=\"" + Default + "\"");
-            if (Fixed != null || Fixed == "")
+            if (Fixed != null && Fixed != "")
                 sb.Append(" fixed=\"" + Fixed + "\"");
-            if (MinOccurs != null || MinOccurs == "")
+            if (MinOccurs != null && MinOccurs != "")
                 sb.Append(" minOccurs=\"" + MinOccurs + "\"");
-            if (MaxOccurs != null || MaxOccurs == "")
+            if (MaxOccurs != null && MaxOccurs != "")
                 sb.Append(" maxOccurs=\"" + MaxOccurs + "\"");
             sb.AppendLine(">");
             // Only ComplexTypeXSD and SimpleTypeXSD children are written. Any other object in

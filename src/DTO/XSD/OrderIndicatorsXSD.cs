@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.Windows;
 
 namespace FuzzyDALREBEX.DTO.XSD {
-    public class OrderIndicatorsXSD {
+    public class OrderIndicatorsXSD : INotifyPropertyChanged {
         private string _Name;
         private XSDOrderIndicatorsType _Type;
         private ObservableCollection<Object> _Children;

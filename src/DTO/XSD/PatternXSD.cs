@@ -5,7 +5,7 @@ namespace FuzzyDALREBEX.DTO.XSD
     /// <summary>
     /// A pattern facet with an untyped Parent; callers cast it to whatever owner they attached.
     /// </summary>
-    public class PatternXSD
+    public class PatternXSD : INotifyPropertyChanged
     {
         private string _Name;
         private string _Value;

@@ -5,7 +5,7 @@ using System.Collections.ObjectModel;
 
 namespace FuzzyDALREBEX.DTO.XSD
 {   
-    public class SchemaXSD
+    public class SchemaXSD : INotifyPropertyChanged
     {
         private string _Name;
         private ObservableCollection<AttributeXSD> _Attributes;
