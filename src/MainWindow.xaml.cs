@@ -61,9 +61,9 @@ namespace FuzzyDALREBEX {
         }
         private void CloseSolution_Click(object sender, RoutedEventArgs e) {
             // Clearing the list and the active collection empties the solution, but the
-            // ActivDocument instance itself is kept.
+            // ActivDocument instance itself is kept; before any selection there is none to clear.
             SolutionItemList.Clear();
-            ActivDocument.Clear();
+            ActivDocument?.Clear();
         }
         private void Exit_Click(object sender, RoutedEventArgs e) {
             this.Close();
@@ -259,8 +259,8 @@ namespace FuzzyDALREBEX {
 
         private void GenerateDTD_Click(object sender, RoutedEventArgs e) {
             // The first entry of the active collection is taken as the document. Anything other
-            // than a DocumentXML, or an empty collection, makes this a no-op.
-            var document = ActivDocument.FirstOrDefault();
+            // than a DocumentXML, an empty collection or no active document makes this a no-op.
+            var document = ActivDocument?.FirstOrDefault();
 
             if (document is DocumentXML) {
                 var xmlDoc = (document as DocumentXML);

@@ -98,6 +98,7 @@ namespace FuzzyDALREBEX.View
             }
             catch (Exception)
             {
+                MessageBox.Show("Problem is detected", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 

@@ -205,6 +205,11 @@ namespace FuzzyDALREBEX.ViewModel
                     txtw.Write(document);
                     txtw.Close();
                 }
+                else
+                {
+                    // A cancelled dialog writes nothing, so the document is not reported saved.
+                    return false;
+                }
             }
             else
             {
@@ -409,6 +414,10 @@ namespace FuzzyDALREBEX.ViewModel
                                 // files, or for a missing folder.
                                 System.IO.File.Delete(dlg.FileName);
                             }
+                            else
+                            {
+                                return false;
+                            }
                             break;
                         case FileType.DTD:
                             dlg.DefaultExt = ".dtd";
@@ -416,6 +425,10 @@ namespace FuzzyDALREBEX.ViewModel
                             if ((bool)dlg.ShowDialog())
                             {
                                 System.IO.File.Delete(dlg.FileName);
+                            }
+                            else
+                            {
+                                return false;
                             }
                             break;
                         case FileType.XSD:
@@ -425,6 +438,10 @@ namespace FuzzyDALREBEX.ViewModel
                             {
                                 System.IO.File.Delete(dlg.FileName);
                             }
+                            else
+                            {
+                                return false;
+                            }
                             break;
                         case FileType.XQuery:
                             dlg.DefaultExt = ".xquery";
@@ -432,6 +449,10 @@ namespace FuzzyDALREBEX.ViewModel
                             if ((bool)dlg.ShowDialog())
                             {
                                 System.IO.File.Delete(dlg.FileName);
+                            }
+                            else
+                            {
+                                return false;
                             }
                             break;
                         default:
@@ -476,7 +497,12 @@ namespace FuzzyDALREBEX.ViewModel
                                 break;
                         }
                     }
+                    else
+                    {
+                        return false;
+                    }
                 }
+                // A cancelled dialog has returned false above, so only a deletion is reported.
                 MessageBox.Show("Document is deleted", "", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 return true;
             }
@@ -1043,8 +1069,12 @@ namespace FuzzyDALREBEX.ViewModel
                         DocumentXSD dc = ActivObject as DocumentXSD;
                         if (dc != null)
                         {
-                            // Inserts at index 0 without removing anything, so an existing
-                            // declaration moves to index 1.
+                            // Same replace-at-front rule as for XML and DTD documents: at most
+                            // one declaration, and it always comes first.
+                            if (dc.Children.Count > 0 && dc.Children.FirstOrDefault() is DeclarationDTO)
+                            {
+                                dc.Children.RemoveAt(0);
+                            }
                             dc.Children.Insert(0, new DeclarationDTO(dc, "1.0", DeclarationEncoding.Nothing, DeclarationStandalone.Nothing));
                         }
                     }
