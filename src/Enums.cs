@@ -133,6 +133,7 @@ namespace FuzzyDALREBEX
         ELIST,
         ID,
         IDREF,
+        IDREFS,
         NMTOKEN,
         NMTOKENS,
         ENTITY,

@@ -28,8 +28,8 @@ namespace FuzzyDALREBEX.Model
         public static DeclarationEncoding GetDeclarationEncoding(string value)
         {
             // Uppercasing lets lowercase names such as "shift_jis" match the upper-case labels
-            // below.
-            value = value.ToUpper();
+            // below. Null, as XDeclaration gives for a declaration without encoding, stays null.
+            value = value?.ToUpper();
 
             switch(value)
             {
@@ -66,7 +66,7 @@ namespace FuzzyDALREBEX.Model
                 case "EUC-JP":
                     return DeclarationEncoding.EUC_JP;
                 default:
-                    // Any name not listed, including empty text, maps to Nothing.
+                    // Any name not listed, including empty text and null, maps to Nothing.
                     return DeclarationEncoding.Nothing;
             }
         }
@@ -102,6 +102,8 @@ namespace FuzzyDALREBEX.Model
                     return DTDAttributeType.ID;
                 case "IDREF":
                     return DTDAttributeType.IDREF;
+                case "IDREFS":
+                    return DTDAttributeType.IDREFS;
                 case "NMTOKEN":
                     return DTDAttributeType.NMTOKEN;
                 case "NMTOKENS":

@@ -16,8 +16,9 @@ namespace FuzzyDALREBEX.Model
         {
             SolutionItemDTO solutionItem = null;
 
-            // Non-ASCII characters become '?'.
-            byte[] data = System.Text.Encoding.ASCII.GetBytes(text);
+            // The text goes through UTF-8, which StreamReader reads back by default, so non-ASCII
+            // characters are kept.
+            byte[] data = System.Text.Encoding.UTF8.GetBytes(text);
 
             MemoryStream memStream = new MemoryStream(data);
             TextReader tr = new StreamReader(memStream);
@@ -55,7 +56,8 @@ namespace FuzzyDALREBEX.Model
                 string line;
                 string node;
 
-                while ((line = tr.ReadLine()) != null)
+                // Each line is trimmed, so indented declarations and trailing spaces are read too.
+                while ((line = tr.ReadLine()?.Trim()) != null)
                 {
                     // Skipping lines under two characters keeps Substring(0, 2) in range.
                     if (line.Length < 2)
@@ -75,10 +77,10 @@ namespace FuzzyDALREBEX.Model
                         {
                             line += "\n" + tr.ReadLine().Trim();
                         }
-                        // The keyword is the text before the first space; other kinds, such as
-                        // comments, are read and dropped.
+                        // The keyword is the text before the first space, or the whole text when it
+                        // has none; other kinds, such as comments, are read and dropped.
                         int index = line.IndexOf(" ");
-                        switch (node = line.Substring(0, index))
+                        switch (node = line.Substring(0, index < 0 ? line.Length : index))
                         {
                             case "<!ELEMENT":
                                 document.Children.Add(new ElementDTD(document, line));

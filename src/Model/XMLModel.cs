@@ -3,6 +3,7 @@ using FuzzyDALREBEX.DTO.XML;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Xml.Linq;
@@ -257,8 +258,9 @@ namespace FuzzyDALREBEX.Model
 
             foreach (var item in list)
             {
-                // A fuzzy element without a name attribute throws and aborts the whole parse.
-                FElementXML fChild = new FElementXML(item.Attribute("name").Value, parent, null);
+                // A fuzzy element without a name attribute throws and aborts the whole parse. The
+                // possibility, when written, is read as an XML number.
+                FElementXML fChild = new FElementXML(item.Attribute("name").Value, parent, (double?)item.Attribute("possibility"));
                 // Every child of a fuzzy element is read as a function named by its tag.
                 fChild.FFunctions = LoadFFunctions(item.Elements(), fChild);
                 fChildren.Add(fChild);
@@ -280,14 +282,14 @@ namespace FuzzyDALREBEX.Model
                 // parse MinValue and MaxValue to double
                 double dec;
                 // A bound that is absent or not a number is left as the constructor set it;
-                // TryParse uses the current culture, so "0.5" fails where the decimal separator is
-                // a comma.
-                if (item.Attribute("minValue") != null && double.TryParse(item.Attribute("minValue").Value, out dec))
+                // TryParse uses the invariant culture, the one GetText writes, so "0.5" is read
+                // whatever the machine's decimal separator.
+                if (item.Attribute("minValue") != null && double.TryParse(item.Attribute("minValue").Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dec))
                 {
                     fFunction.MinValue = dec;
                 }
 
-                if (item.Attribute("maxValue") != null && double.TryParse(item.Attribute("maxValue").Value, out dec))
+                if (item.Attribute("maxValue") != null && double.TryParse(item.Attribute("maxValue").Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dec))
                 {
                     fFunction.MaxValue = dec;
                 }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Data;
+using System.Globalization;
 using System.Collections.ObjectModel;
 using FuzzyDALREBEX.Model.Storage;
 using FuzzyDALREBEX.ViewModel;
@@ -19,8 +20,8 @@ namespace FuzzyDALREBEX.Model
     public static class XQModel
     {
         /// <summary>
-        /// Filled on the first Defuzzification call; nothing here reloads it, so label edits made
-        /// afterwards are not seen by later queries.
+        /// Emptied at the start of each query rewrite and filled on its first Defuzzification call,
+        /// so each query sees the labels as they are stored then.
         /// </summary>
         static ObservableCollection<FElementXML> labelList { get; set; }
 
@@ -132,8 +133,8 @@ namespace FuzzyDALREBEX.Model
 
         /// <summary>
         /// Only text after the first "where" is rewritten. Each condition runs from the last '$'
-        /// before a '#' to the next space, so the bracket part must not contain spaces. A typical
-        /// form is $x/price is #cheap[p0.8,t0.5].
+        /// before a '#' to the next space or the end, so the bracket part must not contain
+        /// spaces. A typical form is $x/price is #cheap[p0.8,t0.5].
         /// </summary>
         static string ParseValue(string text)
         {
@@ -142,10 +143,11 @@ namespace FuzzyDALREBEX.Model
                 return text;
             }
 
-            // The whole query is lowercased, so the label name looked up later is lowercase too.
-            text = text.ToLower();
+            labelList = null;
 
-            int pos = text.IndexOf("where");
+            // "where" is found in any case; the query itself keeps its case, so paths and
+            // literals still match the documents.
+            int pos = text.ToLower().IndexOf("where");
             if (pos == -1)
                 return text;
 
@@ -154,7 +156,11 @@ namespace FuzzyDALREBEX.Model
                 int index = text.IndexOf("#", pos);
                 int start = text.Substring(0, index).LastIndexOf("$");
                 int end = text.IndexOf(" ", index);
-                pos = end;
+                // A condition at the very end of the query runs to its end. The search goes on
+                // from the rewritten condition, which holds no '#'.
+                if (end == -1)
+                    end = text.Length;
+                pos = start;
                 string tmp = Defuzzification(text.Substring(start, end - start));
                 
                 text = text.Substring(0, start) + tmp + text.Substring(end);                
@@ -173,7 +179,9 @@ namespace FuzzyDALREBEX.Model
 
             string start = text.Substring(0, pos);
             string middle = text.Substring(pos, pos2 - pos).Trim();
-            string end = text.Substring(pos2);
+            // The label and its bracket part are lowercased, so the label name looked up is
+            // lowercase and the p and t markers may be written in either case.
+            string end = text.Substring(pos2).ToLower();
 
             string valueName = "";
             string pValue = "";
@@ -223,8 +231,8 @@ namespace FuzzyDALREBEX.Model
                 
                 subOperation = "";
                 string eql = fx.Value;                
-                eql = eql.Replace("Min", fx.MinValue.ToString());
-                eql = eql.Replace("Max", fx.MaxValue.ToString());
+                eql = eql.Replace("Min", fx.MinValue?.ToString(CultureInfo.InvariantCulture));
+                eql = eql.Replace("Max", fx.MaxValue?.ToString(CultureInfo.InvariantCulture));
 
                 // A linear piece is split at "*x" into the slope text and the rest, which keeps
                 // its sign, for example "- 0/(10-0)". MATLAB evaluates each part.
@@ -237,14 +245,14 @@ namespace FuzzyDALREBEX.Model
                     a = RunMatlab(a);
                     b = RunMatlab(b);
 
-                    double dA = Convert.ToDouble(a);
-                    double dB = Convert.ToDouble(b);
+                    double dA = Convert.ToDouble(a, CultureInfo.InvariantCulture);
+                    double dB = Convert.ToDouble(b, CultureInfo.InvariantCulture);
                     double dP = 1;
                     double dT = 0;
                     if (pValue != "")
-                        dP = Convert.ToDouble(pValue);
+                        dP = Convert.ToDouble(pValue, CultureInfo.InvariantCulture);
                     if (tValue != "")
-                        dT = Convert.ToDouble(tValue);
+                        dT = Convert.ToDouble(tValue, CultureInfo.InvariantCulture);
 
                     if (subOperation != "")
                         subOperation += " or ";
@@ -252,22 +260,22 @@ namespace FuzzyDALREBEX.Model
                     if (dA >= 0)
                     {
                         if (fx.MinValue != null)
-                            subOperation += "" + start + " >= " + fx.MinValue + " and ";
+                            subOperation += "" + start + " >= " + fx.MinValue.Value.ToString(CultureInfo.InvariantCulture) + " and ";
                         if (fx.MaxValue != null)
-                            subOperation += "" + start + " <= " + fx.MaxValue + " and ";
+                            subOperation += "" + start + " <= " + fx.MaxValue.Value.ToString(CultureInfo.InvariantCulture) + " and ";
                         // The membership level L is t + (1-p) - t(1-p), which is 0 with the
                         // defaults p=1 and t=0. With p=0.8 and t=0.5, L = 0.5+0.2-0.1 = 0.6.
                         // Solving a*x + b >= L gives x >= (L-b)/a: for a rising piece on 0..10
                         // (a=0.1, b=0) that is x >= 6. A negative slope flips the comparison.
-                        subOperation += "" + start + " >= " + ((dT + (1 - dP) - dT * (1 - dP) - dB) / dA);
+                        subOperation += "" + start + " >= " + ((dT + (1 - dP) - dT * (1 - dP) - dB) / dA).ToString(CultureInfo.InvariantCulture);
                     }
                     else
                     {
                         if (fx.MinValue != null)
-                            subOperation += "" + start + " >= " + fx.MinValue + " and ";
+                            subOperation += "" + start + " >= " + fx.MinValue.Value.ToString(CultureInfo.InvariantCulture) + " and ";
                         if (fx.MaxValue != null)
-                            subOperation += "" + start + " <= " + fx.MaxValue + " and ";
-                        subOperation += "" + start + " <= " + ((dT + (1 - dP) - dT * (1 - dP) - dB) / dA);
+                            subOperation += "" + start + " <= " + fx.MaxValue.Value.ToString(CultureInfo.InvariantCulture) + " and ";
+                        subOperation += "" + start + " <= " + ((dT + (1 - dP) - dT * (1 - dP) - dB) / dA).ToString(CultureInfo.InvariantCulture);
                     }
 
                 }
@@ -276,22 +284,22 @@ namespace FuzzyDALREBEX.Model
                     double dP = 1;
                     double dT = 0;
                     if (pValue != "")
-                        dP = Convert.ToDouble(pValue);
+                        dP = Convert.ToDouble(pValue, CultureInfo.InvariantCulture);
                     if (tValue != "")
-                        dT = Convert.ToDouble(tValue);
+                        dT = Convert.ToDouble(tValue, CultureInfo.InvariantCulture);
 
                     
                     string a = RunMatlab(fx.Value);
 
                     // A constant piece adds conditions only when its value reaches t, and its
                     // upper bound uses "<" rather than "<=".
-                    if (Convert.ToDouble(a) >= dT)
+                    if (Convert.ToDouble(a, CultureInfo.InvariantCulture) >= dT)
                     {
                         if (fx.MinValue != null)
-                            subOperation += "" + start + " >= " + fx.MinValue + " and ";
+                            subOperation += "" + start + " >= " + fx.MinValue.Value.ToString(CultureInfo.InvariantCulture) + " and ";
                         if (fx.MaxValue != null)
-                            subOperation += "" + start + " < " + fx.MaxValue + " and ";
-                        subOperation += "" + start + " >= " + (dT + (1 - dP) - dT * (1 - dP));
+                            subOperation += "" + start + " < " + fx.MaxValue.Value.ToString(CultureInfo.InvariantCulture) + " and ";
+                        subOperation += "" + start + " >= " + (dT + (1 - dP) - dT * (1 - dP)).ToString(CultureInfo.InvariantCulture);
                     }
                 }
 

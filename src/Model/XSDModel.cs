@@ -142,12 +142,13 @@ namespace FuzzyDALREBEX.Model
                         switch (item.Name.LocalName)
                         {
                             case "attribute":
-                                // Both the type and name attributes are required here. If either
-                                // is missing, FirstOrDefault yields null and .Value throws; the
-                                // catch at the end of this method then drops this item and every
-                                // later sibling at this level.
-                                XSDValueType xsd = CommonModel.GetXSDValueType(item.Attributes().Where(i => i.Name == "type").FirstOrDefault().Value);
-                                AttributeElementXSD element = new AttributeElementXSD(item.Attributes().Where(i => i.Name == "name").FirstOrDefault().Value, xsd, parent); ;
+                                // A missing type (an inline simple type) gives String, and a
+                                // missing name (a reference) leaves the name null.
+                                XSDValueType xsd = CommonModel.GetXSDValueType(item.Attributes().Where(i => i.Name == "type").FirstOrDefault()?.Value);
+                                AttributeElementXSD element = new AttributeElementXSD(item.Attributes().Where(i => i.Name == "name").FirstOrDefault()?.Value, xsd, parent); ;
+                                element.Default = item.Attributes().Where(i => i.Name == "default").FirstOrDefault()?.Value;
+                                element.Fixed = item.Attributes().Where(i => i.Name == "fixed").FirstOrDefault()?.Value;
+                                element.Use = item.Attributes().Where(i => i.Name == "use").FirstOrDefault()?.Value;
                                 children.Add(element);
                                 break;
 
@@ -216,9 +217,8 @@ namespace FuzzyDALREBEX.Model
                                 break;
 
                             case "extension":
-                                // The base attribute is required. Without it, this level stops as
-                                // described for attribute.
-                                XSDValueType xsdExt = CommonModel.GetXSDValueType(item.Attributes().Where(i => i.Name == "base").FirstOrDefault().Value);
+                                // A missing base attribute gives String.
+                                XSDValueType xsdExt = CommonModel.GetXSDValueType(item.Attributes().Where(i => i.Name == "base").FirstOrDefault()?.Value);
                                 ExtensionXSD extension = new ExtensionXSD(xsdExt, parent);
                                 if (item.Elements() != null)
                                     foreach (var childItems in LoadChildren(item.Elements(), extension))
@@ -269,13 +269,12 @@ namespace FuzzyDALREBEX.Model
                                 break;
 
                             case "pattern":
-                                // The value attribute is required. Without it, this level stops as
-                                // described for attribute.
-                                children.Add(new PatternXSD(item.Attributes().Where(i => i.Name == "value").FirstOrDefault().Value, parent));
+                                // A missing value attribute leaves the pattern's value null.
+                                children.Add(new PatternXSD(item.Attributes().Where(i => i.Name == "value").FirstOrDefault()?.Value, parent));
                                 break;
 
                             case "restriction":
-                                XSDValueType xsdRest = CommonModel.GetXSDValueType(item.Attributes().Where(i => i.Name == "base").FirstOrDefault().Value);
+                                XSDValueType xsdRest = CommonModel.GetXSDValueType(item.Attributes().Where(i => i.Name == "base").FirstOrDefault()?.Value);
                                 RestrictionXSD restriction = new RestrictionXSD(xsdRest, parent);
                                 if (item.Elements() != null)
                                     foreach (var childItems in LoadChildren(item.Elements(), restriction))

@@ -12,7 +12,7 @@ namespace MLApp
         public string Execute(string command)
         {
             object value = new DataTable().Compute(command, null);
-            return "\nans =\n\n    " + Convert.ToDouble(value).ToString(CultureInfo.CurrentCulture) + "\n\n";
+            return "\nans =\n\n    " + Convert.ToDouble(value).ToString(CultureInfo.InvariantCulture) + "\n\n";
         }
     }
 }

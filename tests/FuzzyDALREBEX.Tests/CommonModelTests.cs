@@ -38,6 +38,7 @@ namespace FuzzyDALREBEX.Tests
             Assert.Equal(DependenceType.OR, CommonModel.GetDependenceType(""));
             Assert.Equal(DeclarationEncoding.ISO_8859_1, CommonModel.GetDeclarationEncoding("iso-8859-1"));
             Assert.Equal(DeclarationEncoding.Nothing, CommonModel.GetDeclarationEncoding("KOI8-R"));
+            Assert.Equal(DeclarationEncoding.Nothing, CommonModel.GetDeclarationEncoding(null));
             Assert.Equal(DeclarationStandalone.Yes, CommonModel.GetDeclarationStandalone("yes"));
             Assert.Equal(DeclarationStandalone.Nothing, CommonModel.GetDeclarationStandalone(null));
             Assert.Equal(DTDAttributeType.NMTOKENS, CommonModel.GetDTDAttributeType("NMTOKENS"));

@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using FuzzyDALREBEX.DTO.XML;
@@ -29,14 +30,25 @@ namespace FuzzyDALREBEX.Tests
         public void FuzzyLabelIsSavedLoadedUpdatedAndDeleted()
         {
             FElementXML cheap = new FElementXML("cheap", null);
-            cheap.FFunctions.Add(new FFunctionXML("-1/(Max-Min)*x + Max/(Max-Min)", cheap, 0, 10));
+            cheap.FFunctions.Add(new FFunctionXML("-1/(Max-Min)*x + Max/(Max-Min)", cheap, 0, 10.5));
             cheap.FFunctions.Add(new FFunctionXML("1", cheap, null, 0));
             Command.Instance.InsetFuzzyLingValue(StorageType.DB, cheap);
 
-            FElementXML loaded = Command.Instance.LoadFuzzyLingValue(StorageType.DB).Single(l => l.Value == "cheap");
+            // The stored bounds are read back the same on a machine whose decimal separator is a comma.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            FElementXML loaded;
+            try
+            {
+                loaded = Command.Instance.LoadFuzzyLingValue(StorageType.DB).Single(l => l.Value == "cheap");
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
             Assert.Equal(new[] { "-1/(Max-Min)*x + Max/(Max-Min)", "1" }, loaded.FFunctions.Select(f => f.Value));
             Assert.Equal(new double?[] { 0, null }, loaded.FFunctions.Select(f => f.MinValue));
-            Assert.Equal(new double?[] { 10, 0 }, loaded.FFunctions.Select(f => f.MaxValue));
+            Assert.Equal(new double?[] { 10.5, 0 }, loaded.FFunctions.Select(f => f.MaxValue));
             Assert.Same(loaded, loaded.FFunctions[0].Parent);
 
             cheap.FFunctions.RemoveAt(1);
