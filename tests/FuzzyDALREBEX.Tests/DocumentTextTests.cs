@@ -114,13 +114,21 @@ namespace FuzzyDALREBEX.Tests
             AttributeElementXSD currency = new AttributeElementXSD("currency", XSDValueType.String, complexType);
             currency.Default = "EUR";
             complexType.Children.Add(currency);
+            ComplexTypeXSD weightType = new ComplexTypeXSD(schema);
+            SimpleContentXSD weightContent = new SimpleContentXSD(weightType);
+            ExtensionXSD extension = new ExtensionXSD(XSDValueType.Decimal, weightContent);
+            extension.Children.Add(new AttributeElementXSD("unit", XSDValueType.String, extension));
+            weightContent.Children.Add(extension);
+            weightType.Children.Add(weightContent);
+            schema.Children.Add(weightType);
 
             XNamespace xs = "http://www.w3.org/2001/XMLSchema";
             XDocument written = XDocument.Parse(document.GetText());
             Assert.Equal("common.xsd", written.Root.Element(xs + "include").Attribute("schemaLocation").Value);
             Assert.Null(written.Root.Element(xs + "element").Attribute("ref"));
             Assert.Equal("[0-9]+", written.Descendants(xs + "pattern").Single().Attribute("value").Value);
-            Assert.Equal("EUR", written.Descendants(xs + "attribute").Single().Attribute("default").Value);
+            Assert.Equal("EUR", written.Descendants(xs + "attribute").First().Attribute("default").Value);
+            Assert.Equal("unit", written.Descendants(xs + "extension").Single().Element(xs + "attribute").Attribute("name").Value);
         }
     }
 }
