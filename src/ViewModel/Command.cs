@@ -567,6 +567,11 @@ namespace FuzzyDALREBEX.ViewModel
                     pd.PrintDocument(fds.DocumentPaginator, "Test print job");
                     xpsd.Close();
                 }
+                else
+                {
+                    // A cancelled dialog prints nothing.
+                    return false;
+                }
             }
             catch (Exception)
             {
