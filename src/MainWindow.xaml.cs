@@ -279,10 +279,10 @@ namespace FuzzyDALREBEX {
                         dtdDoc.Children.Add(new DeclarationDTO(dtdDoc, "1.0", DeclarationEncoding.Nothing, DeclarationStandalone.Nothing));
                     }
                     else if (child is ElementXML) {
-                        ConvertElelement(ref dtdDoc, child as ElementXML, dtdDoc);
+                        ConvertElement(ref dtdDoc, child as ElementXML, dtdDoc);
                     }
                     else if (child is FElementXML) {
-                        ConvertFElelement(ref dtdDoc, child as FElementXML, dtdDoc);
+                        ConvertFElement(ref dtdDoc, child as FElementXML, dtdDoc);
                     }
                 }
                 // The new DTD is wrapped in a one-element collection, matching the shape that
@@ -305,7 +305,7 @@ namespace FuzzyDALREBEX {
         /// stays flat. Each occurrence of an element name adds its own declarations, so a name
         /// repeated in the XML appears more than once.
         /// </summary>
-        private void ConvertElelement(ref DocumentDTD dtd, ElementXML xml, object parent) {
+        private void ConvertElement(ref DocumentDTD dtd, ElementXML xml, object parent) {
 
             ElementDTD dtdElement = new ElementDTD(xml.Name, "(#PCDATA)", parent);
 
@@ -353,10 +353,10 @@ namespace FuzzyDALREBEX {
             if (xml.Children.Count > 0) {
                 foreach (var child in xml.Children) {
                     if (child is ElementXML) {
-                        ConvertElelement(ref dtd, child as ElementXML, dtd);
+                        ConvertElement(ref dtd, child as ElementXML, dtd);
                     }
                     else if (child is FElementXML) {
-                        ConvertFElelement(ref dtd, child as FElementXML, dtd);
+                        ConvertFElement(ref dtd, child as FElementXML, dtd);
                     }
                 }
             }
@@ -368,7 +368,7 @@ namespace FuzzyDALREBEX {
         /// on fuzzy and required minValue and maxValue on function. Each call adds another copy of
         /// all four items.
         /// </summary>
-        private void ConvertFElelement(ref DocumentDTD dtd, FElementXML xml, object parent) {
+        private void ConvertFElement(ref DocumentDTD dtd, FElementXML xml, object parent) {
 
             dtd.Children.Add(new ElementDTD("fuzzy", "(function+)", parent));
             var attrFuzzy = new AttlistDTD("fuzzy", parent);

@@ -110,13 +110,13 @@ namespace FuzzyDALREBEX.Model
 
         static DeclarationDTO GetDeclaration(object parent, string line)
         {
-            string version = GetAtributeValue("version", line);
-            string encoding = GetAtributeValue("encoding", line);
-            string standalone = GetAtributeValue("standalone", line);
+            string version = GetAttributeValue("version", line);
+            string encoding = GetAttributeValue("encoding", line);
+            string standalone = GetAttributeValue("standalone", line);
             return new DeclarationDTO(parent, version, CommonModel.GetDeclarationEncoding(encoding), CommonModel.GetDeclarationStandalone(standalone));
         }
 
-        static string GetAtributeValue(string attributeName, string text)
+        static string GetAttributeValue(string attributeName, string text)
         {
             try
             {

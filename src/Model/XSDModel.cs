@@ -27,7 +27,7 @@ namespace FuzzyDALREBEX.Model
                 return null;
             }
 
-            SolutionItemDTO solutionITem = null;
+            SolutionItemDTO solutionItem = null;
 
             XDocument xdoc;
 
@@ -41,9 +41,9 @@ namespace FuzzyDALREBEX.Model
             string docName = fileName.Substring(fileName.LastIndexOf("\\") + 1);
             ObservableCollection<object> children = Parse(xdoc, docName);
 
-            solutionITem = new SolutionItemDTO(StorageType.File, docName, fileName, children);
+            solutionItem = new SolutionItemDTO(StorageType.File, docName, fileName, children);
 
-            return solutionITem;
+            return solutionItem;
         }
 
         /// <summary>

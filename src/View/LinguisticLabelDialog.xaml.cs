@@ -51,7 +51,7 @@ namespace FuzzyDALREBEX.View
 
         void InsertNewLabel(FElementXML fe)
         {
-            Command.Instance.InsetFuzzyLingValue(StorageType.DB, fe);
+            Command.Instance.InsertFuzzyLingValue(StorageType.DB, fe);
         }
 
         void UpdateNewLabel(FElementXML fe)

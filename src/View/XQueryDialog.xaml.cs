@@ -76,7 +76,7 @@ namespace FuzzyDALREBEX.View
             bool? result = wnd.ShowDialog();
             if (result == true && result.HasValue)
             {
-                ViewModel.Command.instance.DeleteXQ(wnd.Selected);
+                ViewModel.Command.Instance.DeleteXQ(wnd.Selected);
             }
         }
 

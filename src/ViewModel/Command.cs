@@ -1395,7 +1395,7 @@ namespace FuzzyDALREBEX.ViewModel
         /// </summary>
         /// <param name="st">Strage type <see cref="StorageType"/></param>
         /// <param name="fe">Fuzzy lingustic value</param>
-        public void InsetFuzzyLingValue(StorageType st, FElementXML fe)
+        public void InsertFuzzyLingValue(StorageType st, FElementXML fe)
         {
             if (st == StorageType.DB)
             {

@@ -32,7 +32,7 @@ namespace FuzzyDALREBEX.Tests
             FElementXML cheap = new FElementXML("cheap", null);
             cheap.FFunctions.Add(new FFunctionXML("-1/(Max-Min)*x + Max/(Max-Min)", cheap, 0, 10.5));
             cheap.FFunctions.Add(new FFunctionXML("1", cheap, null, 0));
-            Command.Instance.InsetFuzzyLingValue(StorageType.DB, cheap);
+            Command.Instance.InsertFuzzyLingValue(StorageType.DB, cheap);
 
             // The stored bounds are read back the same on a machine whose decimal separator is a comma.
             CultureInfo culture = CultureInfo.CurrentCulture;
