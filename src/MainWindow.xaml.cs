@@ -287,12 +287,12 @@ namespace FuzzyDALREBEX {
                 }
                 // The new DTD is wrapped in a one-element collection, matching the shape that
                 // ActivDocument.FirstOrDefault expects elsewhere.
-                var vse = new ObservableCollection<object>();
-                vse.Add(dtdDoc);
-                SolutionItemDTO solutionItem = new SolutionItemDTO(StorageType.File, name, "", vse);
+                var documents = new ObservableCollection<object>();
+                documents.Add(dtdDoc);
+                SolutionItemDTO solutionItem = new SolutionItemDTO(StorageType.File, name, "", documents);
                 // The new collection becomes both the item's Value and ActivDocument. Save, print
                 // and close then resolve the generated DTD through the reference lookup.
-                ActivDocument = solutionItem.Value as ObservableCollection<object>;
+                ActivDocument = documents;
                 SolutionItemList.Add(solutionItem);
             }
         }
@@ -323,17 +323,17 @@ namespace FuzzyDALREBEX {
                 // The content model lists child element names once, in order of first appearance.
                 // For children a, b, a the list is [a, b, a], Distinct gives a, b, the loop builds
                 // "(a, b, " and trimming two characters yields "(a, b)".
-                string test = "(";
+                string contentModel = "(";
 
                 foreach (var item in lst.Distinct()) {
-                    test += item + ", ";
+                    contentModel += item + ", ";
                 }
                 // This is checked on the full list. Distinct is empty only when the list is, so
                 // the trim never runs on the bare "(". When the children are all non-elements,
                 // such as comments, the value stays "(#PCDATA)".
                 if (lst.Count > 0) {
-                    test = test.Substring(0, test.Length - 2) + ")";
-                    dtdElement.Value = test;
+                    contentModel = contentModel.Substring(0, contentModel.Length - 2) + ")";
+                    dtdElement.Value = contentModel;
                 }
 
             }

@@ -166,8 +166,7 @@ namespace FuzzyDALREBEX.Model
         //load all the root children
         private static ObservableCollection<Object> LoadChildren(IEnumerable<XElement> list, ElementXML parent)
         {
-            ObservableCollection<Object> children = null;
-            children = new ObservableCollection<Object>();
+            ObservableCollection<Object> children = new ObservableCollection<Object>();
 
             foreach (XElement item in list)
             {
@@ -216,8 +215,7 @@ namespace FuzzyDALREBEX.Model
         //load attributes
         private static ObservableCollection<AttributeXML> LoadAttributes(IEnumerable<XAttribute> list, ElementXML parent)
         {
-            ObservableCollection<AttributeXML> attributes = null;
-            attributes = new ObservableCollection<AttributeXML>();
+            ObservableCollection<AttributeXML> attributes = new ObservableCollection<AttributeXML>();
 
             foreach (var item in list)
             {
@@ -232,8 +230,7 @@ namespace FuzzyDALREBEX.Model
         // load FGroups
         private static ObservableCollection<FGroupXML> LoadFGroups(IEnumerable<XElement> list, ElementXML parent)
         {
-            ObservableCollection<FGroupXML> fGroups = null;
-            fGroups = new ObservableCollection<FGroupXML>();
+            ObservableCollection<FGroupXML> fGroups = new ObservableCollection<FGroupXML>();
 
             foreach (var item in list)
             {
@@ -253,8 +250,7 @@ namespace FuzzyDALREBEX.Model
         private static ObservableCollection<FElementXML> LoadFChildren(IEnumerable<XElement> list, object parent)
         {
             // The parent is either an ElementXML or an FGroupXML, hence the object type.
-            ObservableCollection<FElementXML> fChildren = null;
-            fChildren = new ObservableCollection<FElementXML>();
+            ObservableCollection<FElementXML> fChildren = new ObservableCollection<FElementXML>();
 
             foreach (var item in list)
             {
@@ -272,8 +268,7 @@ namespace FuzzyDALREBEX.Model
         // load FFunctions
         public static ObservableCollection<FFunctionXML> LoadFFunctions(IEnumerable<XElement> list, FElementXML parent)
         {
-            ObservableCollection<FFunctionXML> fFunctions = null;
-            fFunctions = new ObservableCollection<FFunctionXML>();
+            ObservableCollection<FFunctionXML> fFunctions = new ObservableCollection<FFunctionXML>();
 
             foreach (var item in list)
             {

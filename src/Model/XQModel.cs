@@ -109,15 +109,15 @@ namespace FuzzyDALREBEX.Model
             // Runs the rewritten query against every named document, with the names joined by OR;
             // each result row goes on its own line.
             query = "SELECT Document.query('" + EscapeSql(query) + "') FROM XML WHERE";
-            bool isFirst = false;
+            bool afterFirst = false;
             foreach (string name in documents)
             {
-                if (isFirst)
+                if (afterFirst)
                 {
                     query += " OR";
                 }
                 query += " Name = '" + EscapeSql(name) + "'";
-                isFirst = true;
+                afterFirst = true;
             }
 
             DataTable t = DataBaseModel.Instance.Execute(query);

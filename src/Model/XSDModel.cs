@@ -29,11 +29,9 @@ namespace FuzzyDALREBEX.Model
 
             SolutionItemDTO solutionItem = null;
 
-            XDocument xdoc;
-
             // Read or XML syntax errors thrown here are not caught in this method and reach the
             // caller.
-            xdoc = XDocument.Load(fileName);
+            XDocument xdoc = XDocument.Load(fileName);
 
             // This takes the text after the last backslash. With no backslash, LastIndexOf returns
             // -1, so the whole string is used. For example, "C:\schemas\order.xsd" gives
@@ -124,8 +122,7 @@ namespace FuzzyDALREBEX.Model
         /// </summary>
         private static ObservableCollection<object> LoadChildren(IEnumerable<XElement> list, object parent)
         {
-            ObservableCollection<object> children = null;
-            children = new ObservableCollection<object>();
+            ObservableCollection<object> children = new ObservableCollection<object>();
 
             try
             {
@@ -145,7 +142,7 @@ namespace FuzzyDALREBEX.Model
                                 // A missing type (an inline simple type) gives String, and a
                                 // missing name (a reference) leaves the name null.
                                 XSDValueType xsd = CommonModel.GetXSDValueType(item.Attributes().Where(i => i.Name == "type").FirstOrDefault()?.Value);
-                                AttributeElementXSD element = new AttributeElementXSD(item.Attributes().Where(i => i.Name == "name").FirstOrDefault()?.Value, xsd, parent); ;
+                                AttributeElementXSD element = new AttributeElementXSD(item.Attributes().Where(i => i.Name == "name").FirstOrDefault()?.Value, xsd, parent);
                                 element.Default = item.Attributes().Where(i => i.Name == "default").FirstOrDefault()?.Value;
                                 element.Fixed = item.Attributes().Where(i => i.Name == "fixed").FirstOrDefault()?.Value;
                                 element.Use = item.Attributes().Where(i => i.Name == "use").FirstOrDefault()?.Value;
@@ -343,8 +340,7 @@ namespace FuzzyDALREBEX.Model
         /// </summary>
         private static ObservableCollection<AttributeXSD> LoadAttributes(IEnumerable<XAttribute> list, object parent)
         {
-            ObservableCollection<AttributeXSD> attributes = null;
-            attributes = new ObservableCollection<AttributeXSD>();
+            ObservableCollection<AttributeXSD> attributes = new ObservableCollection<AttributeXSD>();
 
             foreach (var item in list)
             {

@@ -87,10 +87,10 @@ namespace FuzzyDALREBEX.View
                 // If SelectedItems is not an ObservableCollection<string>, the as-cast gives null
                 // instead of throwing.
                 ObservableCollection<string> list = cbDocumentList.SelectedItems as ObservableCollection<string>;
-                string o = ViewModel.Command.Instance.RunQuery(list, teQuery.Text);
+                string result = ViewModel.Command.Instance.RunQuery(list, teQuery.Text);
                 // A line break goes between adjacent tags for display. For example, "<a><b/></a>"
                 // becomes "<a>\n<b/>\n</a>".
-                teResult.Text = o.Replace("><", ">\n<");
+                teResult.Text = result.Replace("><", ">\n<");
             }
             catch (Exception )
             {

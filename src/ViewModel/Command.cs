@@ -1382,8 +1382,7 @@ namespace FuzzyDALREBEX.ViewModel
                     // The value is created first with no parent, because LoadFFunctions needs it
                     // as the parent of each function. The function list is attached afterwards.
                     FElementXML fe = new FElementXML(name, null);
-                    ObservableCollection<FFunctionXML> SFF = XMLModel.LoadFFunctions(xd.Element("fuzzy").Elements(), fe);
-                    fe.FFunctions = SFF;
+                    fe.FFunctions = XMLModel.LoadFFunctions(xd.Element("fuzzy").Elements(), fe);
                     lFE.Add(fe);
                 }
             }
